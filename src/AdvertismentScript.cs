@@ -32,9 +32,9 @@ public class AdvertismentScript : MonoBehaviour
         }
         else if (_instance != this)
         {
-            // A second copy from reloading the scene is removed, though the rest of Start still
-            // runs for it.
+            // A second copy from reloading the scene is removed and starts nothing.
             Destroy(gameObject);
+            return;
         }
 
         var APP_KEY = "YOUR_APPODEAL_APP_KEY";
