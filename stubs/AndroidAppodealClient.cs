@@ -8,14 +8,12 @@ namespace AppodealAds.Unity.Android;
 
 public class AndroidAppodealClient : IAppodealAdsClient
 {
-    public static string AppKey;
     public static int AdTypes;
-    public static bool Logging, LocationPermissionCheck = true;
+    public static bool Logging;
     public static readonly List<int> Shown = new();
 
     public void initialize(string appKey, int adTypes)
     {
-        AppKey = appKey;
         AdTypes = adTypes;
     }
 
@@ -34,5 +32,5 @@ public class AndroidAppodealClient : IAppodealAdsClient
 
     public bool isLoaded(int adTypes) => adTypes != 0 && (AdTypes & adTypes) == adTypes;
     public void setLogging(bool logging) => Logging = logging;
-    public void disableLocationPermissionCheck() => LocationPermissionCheck = false;
+    public void disableLocationPermissionCheck() { }
 }
