@@ -7,7 +7,7 @@ public class OffsetScroller : MonoBehaviour {
     float scrollSpeed = 0.05f;
     BoxCollider2D glassCollider;
     bool isPoured;
-    EdgeCollider2D ec;
+    EdgeCollider2D edgeCollider;
 
     public GameObject glass;
     public GameObject refreshButton;
@@ -20,8 +20,8 @@ public class OffsetScroller : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        ec = GetComponent<EdgeCollider2D>();
-        ec.enabled = false;
+        edgeCollider = GetComponent<EdgeCollider2D>();
+        edgeCollider.enabled = false;
         savedOffset = GetComponent<Renderer>().sharedMaterial.GetTextureOffset("_MainTex");
         glassCollider = glass.GetComponent<BoxCollider2D>();
         // The drink starts below the glass and rises while not poured.
@@ -45,12 +45,12 @@ public class OffsetScroller : MonoBehaviour {
             // is offered.
             if(transform.position.y < -6.36f)
             {
-                ec.enabled = false;
+                edgeCollider.enabled = false;
                 refreshButton.SetActive(true);
             }
             else
             {
-                ec.enabled = true;
+                edgeCollider.enabled = true;
             }
             // Drains 0.03 per frame while tilted into the glass, and keeps sinking once below
             // -7.8.
